@@ -28,7 +28,8 @@ public class PopUpManagement : MonoBehaviour
         PauseSystem();
         popUpWin.SetActive(true);
         popUpWin.GetComponentInChildren<Animator> ().SetBool ("PopIn", true);
-        // Saves whatever levelDone currently holds; nothing here marks the level done.
+        // Marks the level done, so that the next one unlocks, and saves it.
+        CurrentDataGame.levelDone[Data.gameLevel - 1] = true;
         GameManagement.Save();
     }
 
