@@ -95,8 +95,8 @@ public class Check : MonoBehaviour
         // An item is correct only when its tag equals this end point's tag, such as "Trash" for
         // the trash point.
         if (!collision.tag.Equals(gameObject.tag))isTrue = false;else isTrue = true;
-        // Anything not tagged "UnTagged" starts a delivery check.
-        if(!collision.tag.Equals("UnTagged"))triggered = true;
+        // Anything not tagged "Untagged" starts a delivery check.
+        if(!collision.tag.Equals("Untagged"))triggered = true;
     }
 
     private void decrease(){

@@ -34,6 +34,7 @@ public class CloseManagement : MonoBehaviour
         if (cancel) {
             exitPanel.SetActive(false);
             soundIcon.GetComponent<UnityEngine.UI.Button>().interactable = true;
+            panelCredit.GetComponent<UnityEngine.UI.Button>().interactable = true;
             levelSelect.SetActive(true);
         }
     }

@@ -56,9 +56,10 @@ public class PopsButtonManagement : MonoBehaviour
     }
 
     void OnDelayRetry() {
-        // Resets the shared level counters and health, since static values survive scene loads.
+        // Resets the speed, level counters and health, since static values survive scene loads.
         SceneManager.LoadScene("Level " + levelInfo);
-        Data.speed = GameManagement.speed;
+        Data.speed = 2.5f;
+        Data.gameSpeed = 1;
         Data.level1 = 60;
         Data.level2 = 80;
         Data.level3 = 100;
@@ -68,7 +69,8 @@ public class PopsButtonManagement : MonoBehaviour
 
     void OnDelayHome() {
         SceneManager.LoadScene("Main Menu");
-        Data.speed = GameManagement.speed;
+        Data.speed = 2.5f;
+        Data.gameSpeed = 1;
         Data.level1 = 60;
         Data.level2 = 80;
         Data.level3 = 100;
@@ -79,7 +81,8 @@ public class PopsButtonManagement : MonoBehaviour
     void OnDelayNextLevel() {
         // Also returns to the main menu.
         SceneManager.LoadScene("Main Menu");
-        Data.speed = GameManagement.speed;
+        Data.speed = 2.5f;
+        Data.gameSpeed = 1;
         Data.level1 = 60;
         Data.level2 = 80;
         Data.level3 = 100;

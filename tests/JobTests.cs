@@ -224,6 +224,13 @@ public class JobTests : IDisposable
         Host.Run(2.5f);
         Assert.Equal((59, 2), (Data.level1, Data.health));
         Assert.True(Shown("Heart 2") && !Shown("Heart 3"));
+
+        var untagged = new GameObject("Untagged");
+        untagged.AddComponent<Collider2D>().radius = 0.25f;
+        untagged.transform.position = Host.Find("Trash Point").transform.position;
+        Host.Run(0.04f);
+        Assert.True(untagged);
+        Assert.Equal(2, Data.health);
     }
 
     [Fact]
@@ -268,8 +275,9 @@ public class JobTests : IDisposable
     [Fact]
     public void RetryReloadsTheLevelAndHomeGoesToTheMenuWithQuotasAndHeartsReset()
     {
+        Data.health = 1000;
         Host.Load("Level 1");
-        Host.Run(2.1f);
+        Host.Run(27.1f);
         var arrow = Host.Find("Arrow");
         (Data.level1, Data.health) = (10, 2);
         Key(KeyCode.Escape);
@@ -279,7 +287,7 @@ public class JobTests : IDisposable
         Assert.True(arrow);
         Host.Run(0.1f);
         Assert.False(arrow);
-        Assert.Equal(("Level 1", 60, 3), (Host.scene, Data.level1, Data.health));
+        Assert.Equal(("Level 1", 60, 3, 2.5f, 1), (Host.scene, Data.level1, Data.health, Data.speed, Data.gameSpeed));
 
         Host.Run(2.1f);
         Data.level1 = 10;
