@@ -5,7 +5,7 @@ public class Check : MonoBehaviour
 {
     Vector2 pos;
     GameObject thing;
-    bool triggered = false, isTrue = true;
+    bool triggered = false, isCorrect = true;
 
     [SerializeField]
     private GameObject boxType;
@@ -45,9 +45,9 @@ public class Check : MonoBehaviour
         // Check if Parent and end point is collide, Destroy Parent.
         if (Math.Round(Vector2.Distance(transform.position, pos), 5) <= 0.1 && triggered)
         {
-            // isTrue was set on entry: a matching tag means a correct delivery, anything else
+            // isCorrect was set on entry: a matching tag means a correct delivery, anything else
             // costs a life.
-            if (isTrue){
+            if (isCorrect){
             Destroy(thing);
             // Check if pointEnd has Box
             if (boxType != null) {
@@ -84,7 +84,7 @@ public class Check : MonoBehaviour
                 }
             }
             // Reset so the next item starts as correct until OnTriggerEnter2D says otherwise.
-            isTrue = true; // Reset Status
+            isCorrect = true; // Reset Status
             triggered = false; // Reset Status 
         }
     }
@@ -94,7 +94,7 @@ public class Check : MonoBehaviour
         thing = collision.gameObject;
         // An item is correct only when its tag equals this end point's tag, such as "Trash" for
         // the trash point.
-        if (!collision.tag.Equals(gameObject.tag))isTrue = false;else isTrue = true;
+        if (!collision.tag.Equals(gameObject.tag))isCorrect = false;else isCorrect = true;
         // Anything not tagged "Untagged" starts a delivery check.
         if(!collision.tag.Equals("Untagged"))triggered = true;
     }
